@@ -206,7 +206,7 @@ namespace UnityEngine
           coroutine.Step();
         }
       }
-      coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+      coroutines.RemoveAll(c => c.done);
       Input.down.Clear();
     }
   }
