@@ -11,7 +11,7 @@ public static class Program
   public const float step = 1 / 50f;
   public static readonly Color warmColor = new Color(1, .6f, .2f);
   public static readonly Color coldColor = new Color(.2f, .4f, 1);
-  public static readonly (string name, int score)[] cast =
+  static readonly (string name, int score)[] cast =
   {
     ("Rapist", -10), ("Thief", -9), ("Liar", -8), ("Drunk", -8), ("Bully", -6),
     ("Mother", 10), ("Friend", 9), ("Child", 8)

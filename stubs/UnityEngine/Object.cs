@@ -48,16 +48,6 @@ namespace UnityEngine
     {
       return !(a == b);
     }
-
-    public override bool Equals(object other)
-    {
-      return other is Object obj && this == obj;
-    }
-
-    public override int GetHashCode()
-    {
-      return base.GetHashCode();
-    }
   }
 
   public class GameObject : Object
@@ -98,11 +88,7 @@ namespace UnityEngine
   {
     public GameObject gameObject { get; internal set; }
 
-    public override string name
-    {
-      get { return gameObject.name; }
-      set { gameObject.name = value; }
-    }
+    public override string name => gameObject.name;
 
     internal bool running => !destroyed && gameObject.activeSelf;
 
@@ -181,7 +167,6 @@ namespace UnityEngine
       Object.scene.Clear();
       added.Clear();
       coroutines.Clear();
-      Input.down.Clear();
       Application.quitCalled = false;
     }
 
