@@ -23,6 +23,7 @@ public class GameManager : MonoBehaviour
   public Color coldColor;
 
   private MainCharacter mainCharacter;
+  private Coroutine colorFade;
 
   private List<Character> activeCharacters;
 
@@ -105,8 +106,13 @@ public class GameManager : MonoBehaviour
     }
 
     StartCoroutine(LerpBG());
-    // Both fades start from the same prevPerc, so the background and main figure move together.
-    StartCoroutine(mainCharacter.LerpColor(prevPerc, newPerc));
+    // Both fades start from the same prevPerc, so the background and main figure move together;
+    // the figure's last fade is stopped so that it can't finish last with an older colour.
+    if (colorFade != null)
+    {
+      StopCoroutine(colorFade);
+    }
+    colorFade = StartCoroutine(mainCharacter.LerpColor(prevPerc, newPerc));
 
     // Set the mood to match the score
     if (newPerc >= .8f)

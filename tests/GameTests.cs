@@ -94,6 +94,8 @@ public class GameTests
     Assert.Equal(GameManager.Mood.Warm, GameManager.gameManager.mood);
     Person("Mother").SwitchActiveState();
     Assert.Equal(GameManager.Mood.VeryCold, GameManager.gameManager.mood);
+    Program.Pass(4);
+    AssertNear(Program.coldColor, Program.figure.color);
   }
 
   [Fact]
