@@ -86,18 +86,18 @@ public class GameManager : MonoBehaviour
 
     // specific check for if the Rapist Character is active
     // if active, make score to zero to emphasize extremely cold mood
-    int boolCount = 0;
+    int activeCount = 0;
     foreach (Character character in activeCharacters)
     {
       if (character.isActive == true)
       {
-        boolCount++;
+        activeCount++;
       }
     }
     
     // Forces the coldest value only when exactly one person is active and that person's object
     // name matches.
-    if (boolCount == 1)
+    if (activeCount == 1)
     {
       if (activeCharacters[0].name == "Rapist")
       {
